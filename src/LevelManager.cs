@@ -157,6 +157,7 @@ public class LevelManager : MonoBehaviour
 
     void Start()
     {
+        Time.timeScale = 1;
         currentLevel = GameType.instance.selectedLevel;
 
         CheckForCheckPoint();

@@ -1,0 +1,9 @@
+public class BlueProjectile : EnemyProjectile
+{
+    public static float movementSpeed = ShipManager.projectileStartSpeed;
+
+    protected override float MovementSpeed
+    {
+        get { return movementSpeed; }
+    }
+}

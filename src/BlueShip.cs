@@ -1,0 +1,19 @@
+public class BlueShip : EnemyShip
+{
+    public static float speed = ShipManager.shipStartSpeed;
+
+    protected override float Speed
+    {
+        get { return speed; }
+    }
+
+    protected override ShipStats.ShipType Type
+    {
+        get { return ShipStats.ShipType.blue; }
+    }
+
+    protected override void Shoot()
+    {
+        Fire<BlueProjectile>();
+    }
+}
