@@ -140,7 +140,7 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
-            transform = new Transform { gameObject = this, name = name };
+            transform = new Transform { gameObject = this };
             components.Add(transform);
             all.Add(this);
         }
@@ -165,7 +165,6 @@ namespace UnityEngine
         {
             Component component = (Component)Activator.CreateInstance(type);
             component.gameObject = this;
-            component.name = name;
             components.Add(component);
             if (activeInHierarchy)
             {
