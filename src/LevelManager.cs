@@ -528,8 +528,9 @@ public class LevelManager : MonoBehaviour
 
     /// <summary>
     /// Order matters here. StarReward saves the stars before StopRecording reads them, so the
-    /// recording metadata carries this run's stars in campaign. currentLevel is incremented last,
-    /// so the label, stars, bonus key, ad parity and metadata all use the level just finished.
+    /// recording metadata carries this run's stars in campaign. In campaign currentLevel is
+    /// incremented last, so the label, stars, bonus key, ad parity and metadata all use the level
+    /// just finished; in survival NextLevelSurvival has already moved it on.
     /// </summary>
     private void LevelFinished()
     {
@@ -565,7 +566,10 @@ public class LevelManager : MonoBehaviour
 
         StopRecording(currentLevel, LevelUnlocker.instance.GetLevelStars(currentLevel, GameType.instance.gameDificulty));
 
-        currentLevel++;
+        if (GameType.instance.gameType == GameType.GamePlayType.campaign)
+        {
+            currentLevel++;
+        }
 
         ShipManager.instance.testCurrentLevel++;
     }
@@ -868,6 +872,8 @@ public class LevelManager : MonoBehaviour
 
         ShipManager.instance.GenerateLevel(currentLevel);
 
+        PlayerStats.instance.ResetMovement();
+
         joysticks.SetActive(true);
 
         pauseButton.GetComponent<BoxCollider>().enabled = true;
@@ -890,6 +896,7 @@ public class LevelManager : MonoBehaviour
             gameOver.SetActive(false);
             gameOverPanel.SetActive(false);
             PlayerStats.instance.Reset();
+            pauseButton.GetComponent<BoxCollider>().enabled = true;
             Time.timeScale = 1;
         }
     }

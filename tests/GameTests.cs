@@ -393,6 +393,15 @@ public class GameTests
     }
 
     [Fact]
+    public void SurvivalLevelShotDownAfterItsLastWaveLetsThePlayerMoveOn()
+    {
+        Play(GamePlayType.survival, Dificulty.easy, 1);
+        FinishLevel(100);
+
+        Assert.True(PlayerStats.instance.canMove);
+    }
+
+    [Fact]
     public void StartFromLevelFiveOnHardGivesTheSpeedsOfFourLevelUps()
     {
         Play(GamePlayType.campaign, Dificulty.hard, 9);
