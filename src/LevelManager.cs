@@ -1040,9 +1040,9 @@ public class LevelManager : MonoBehaviour
     /// </summary>
     public void GameFinishedWithHighScore()
     {
-        string result = gameOver.GetComponent<UIInput>().value;
-        result = result + "/" + PlayerStats.score;
-        HighScoresManager.instance.WriteHighScore(result);
+        string entry = gameOver.GetComponent<UIInput>().value;
+        entry = entry + "/" + PlayerStats.score;
+        HighScoresManager.instance.WriteHighScore(entry);
 
         Application.LoadLevel(0);
     }
@@ -1095,15 +1095,15 @@ public class LevelManager : MonoBehaviour
 		revertedJoystick.GetComponent<UIButton>().pressedSprite = "reverted disabled";
 		revertedJoystick.GetComponent<UIButton>().hoverSprite = "reverted disabled";
 
-        bool result = false;
+        bool changesSide = false;
 
         if (rightLeftJoystick.JoyAnchor == EasyJoystick.JoystickAnchor.LowerLeft)
-            result = true;
+            changesSide = true;
 
         rightLeftJoystick.JoyAnchor = EasyJoystick.JoystickAnchor.LowerRight;
         upDownJoystick.JoyAnchor = EasyJoystick.JoystickAnchor.LowerLeft;
 
-        if (result)
+        if (changesSide)
             RescaleControll();
     }
 
@@ -1123,14 +1123,14 @@ public class LevelManager : MonoBehaviour
 		revertedJoystick.GetComponent<UIButton>().pressedSprite = "reverted";
 		revertedJoystick.GetComponent<UIButton>().hoverSprite = "reverted";
 
-        bool result = false;
+        bool changesSide = false;
 
         if (rightLeftJoystick.JoyAnchor == EasyJoystick.JoystickAnchor.LowerRight)
-            result = true;
+            changesSide = true;
         rightLeftJoystick.JoyAnchor = EasyJoystick.JoystickAnchor.LowerLeft;
         upDownJoystick.JoyAnchor = EasyJoystick.JoystickAnchor.LowerRight;
 
-        if (result)
+        if (changesSide)
             RescaleControll();
     }
 
